@@ -1,0 +1,9 @@
+namespace OperateNowHospital
+{
+	public enum BodyPart
+	{
+		Leg,
+		Torso,
+		Hand
+	}
+}

@@ -1,0 +1,9 @@
+namespace OperateNowHospital
+{
+	public enum OperationState
+	{
+		Base,
+		OnPart,
+		OnWound
+	}
+}

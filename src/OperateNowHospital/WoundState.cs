@@ -1,0 +1,10 @@
+namespace OperateNowHospital
+{
+	public enum WoundState
+	{
+		Fresh,
+		Healing,
+		Finalized,
+		Completed
+	}
+}

@@ -1,0 +1,12 @@
+namespace OperateNowHospital
+{
+	public enum WoundType
+	{
+		Maim,
+		Singe,
+		Scratch,
+		Hypedermic,
+		Bruise,
+		Rash
+	}
+}
