@@ -478,6 +478,11 @@ public class GameController : MonoBehaviour
         ActivColorSpray = index;
     }
 
+    public void SetElement(int index)
+    {
+        indexSelectedElement = index;
+    }
+
     /// <summary>
     /// InstrumentActivate sets timerJobInstrument before isJobInstrument starts the countdown in
     /// Update.

@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour
             starsDisabled[i].SetActive(true);
         }
 
-        printTextWin(scores * StarCoin, (int) GameController.Instance.timerG);
+        printTextWin(scores * StarCoin, (int) timeCurr);
 
         if (PlayerPrefs.GetInt("IsTutor", 0) == 1)
         {

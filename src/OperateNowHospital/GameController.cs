@@ -239,7 +239,7 @@ namespace OperateNowHospital
                 // from also running the timer down to a loss.
                 if (activeWounds.Count == 0)
                 {
-                    FindObjectOfType<GameManager>().Win(currTime, sessionTime);
+                    FindObjectOfType<GameManager>().Win(currTime);
                     isFinished = true;
                 }
             }

@@ -2,11 +2,11 @@ namespace OperateNowHospital
 {
 	public enum WoundType
 	{
-		Maim,
-		Singe,
+		Break,
+		Burns,
 		Scratch,
-		Hypedermic,
-		Bruise,
-		Rash
+		PainfulInjection,
+		Cut,
+		Gangrene
 	}
 }
