@@ -74,6 +74,7 @@ public class ShopTests
     public void LevelPanelFollowsPointerWithinBorders()
     {
         Player.Load("shop");
+        Player.Move(0, 0);
         Player.Send("LevelPanel", "SetActiveSwipe", "true");
         Player.Move(300, 0);
         Player.Wait(2);
