@@ -21,17 +21,12 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0)
         {
-            return values.TryGetValue(key, out var v) && !(v is string) ? (int)Convert.ToSingle(v) : defaultValue;
+            return values.TryGetValue(key, out var v) ? (int)Convert.ToSingle(v) : defaultValue;
         }
 
         public static float GetFloat(string key, float defaultValue = 0)
         {
-            return values.TryGetValue(key, out var v) && !(v is string) ? Convert.ToSingle(v) : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+            return values.TryGetValue(key, out var v) ? Convert.ToSingle(v) : defaultValue;
         }
 
         public static void SetInt(string key, int value)
@@ -40,11 +35,6 @@ namespace UnityEngine
         }
 
         public static void SetFloat(string key, float value)
-        {
-            values[key] = value;
-        }
-
-        public static void SetString(string key, string value)
         {
             values[key] = value;
         }
@@ -82,7 +72,6 @@ namespace UnityEngine
     {
         internal static bool down;
         internal static bool up;
-        internal static bool held;
 
         public static Vector3 mousePosition { get; internal set; }
 
@@ -94,11 +83,6 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button)
         {
             return button == 0 && up;
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && held;
         }
     }
 

@@ -207,7 +207,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
         }
 
         public int childCount
@@ -225,12 +224,6 @@ namespace UnityEngine
         {
             get { return parentTransform == null ? localRotation : Quaternion.Euler(parentTransform.rotation.eulerAngles + localRotation.eulerAngles); }
             set { localRotation = parentTransform == null ? value : Quaternion.Euler(value.eulerAngles - parentTransform.rotation.eulerAngles); }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 localEulerAngles
@@ -392,7 +385,6 @@ namespace UnityEngine
             Input.mousePosition = nextMouse;
             Input.down = nextDown;
             Input.up = nextUp;
-            Input.held = (Input.held || nextDown) && !nextUp;
             nextDown = nextUp = false;
 
             Scene.started = true;
