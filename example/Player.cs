@@ -262,7 +262,6 @@ namespace Example
                 case UnityEngine.Object o: return o == null ? "null" : o.name;
                 case string s: return "\"" + s + "\"";
                 case Vector3 v: return "(" + Value(v.x) + ", " + Value(v.y) + ", " + Value(v.z) + ")";
-                case Vector2 v: return "(" + Value(v.x) + ", " + Value(v.y) + ")";
                 case float x: return x.ToString("0.###", CultureInfo.InvariantCulture);
                 case ICollection c: return "[" + c.Count + "]";
                 case IFormattable x: return x.ToString(null, CultureInfo.InvariantCulture);

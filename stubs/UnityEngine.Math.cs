@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's math types: Vector2, Vector3, Quaternion (kept as Euler angles),
 // Mathf and Random.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -69,11 +68,6 @@ namespace UnityEngine
             t = Mathf.Clamp(t, 0f, 1f);
             return a + (b - a) * t;
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-        }
     }
 
     /// <summary>
@@ -105,11 +99,6 @@ namespace UnityEngine
         {
             angle %= 360f;
             return angle < 0 ? angle + 360f : angle;
-        }
-
-        public override string ToString()
-        {
-            return euler.ToString();
         }
     }
 
