@@ -76,10 +76,10 @@ public class AnalyticsTests
         Assert.Equal("-1.00", e.GetAllParams()["regen"]);
         e.SetAllParams(1, 1.5f, 2f, 3f, 4f, 500, 6, 7, 8, 0.5f, 10, 11, 12, 13f, 14f, 15, 16f, 17, 18, 19, 20, 21, 22);
         var p = e.GetAllParams();
-        Assert.Equal(22, p.Count);
-        Assert.Equal(new[] { "1", "1.50", "4.00", "500", "6", "0.50", "12", "13.00", "16.00", "22" },
+        Assert.Equal(23, p.Count);
+        Assert.Equal(new[] { "1", "1.50", "4.00", "500", "6", "0.50", "12", "13.00", "15", "16.00", "22" },
             new[] { p["character"], p["strenght_skill"], p["regen"], p["money"], p["loc_curr"], p["dif_of_game"], p["time_to_end"],
-                p["char_health_curr"], p["power"], p["super_hit_count"] });
+                p["char_health_curr"], p["shooting_gallery"], p["power"], p["super_hit_count"] });
     }
 
     [Fact]

@@ -197,6 +197,7 @@ namespace AnalyticsPack
             parameters.Add("time_to_end", time_before_end_round.ToString());
             parameters.Add("char_health_curr", character_health_current.ToString("0.00"));
             parameters.Add("enemy_health_curr", enemy_health_current.ToString("0.00"));
+            parameters.Add("shooting_gallery", shooting_gallery.ToString());
             parameters.Add("power", power.ToString("0.00"));
             parameters.Add("score_get", score_get.ToString());
             parameters.Add("hit_count", hit_count.ToString());
