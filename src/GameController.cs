@@ -188,6 +188,11 @@ public class GameController : MonoBehaviour
             {
                 break;
             }
+
+            // Hides the rejected pass's target pictures before the next roll.
+            BaksGUI[colorBakOver].GetChild(indexBakOver).gameObject.SetActive(false);
+            MusrGUI[colorMusrashesOver].GetChild(indexMusrashesOver).gameObject.SetActive(false);
+            BredsGUI[colorBredsOver].GetChild(indexBredsOver).gameObject.SetActive(false);
         }
         isTimer = true;
         var isTutor = PlayerPrefs.GetInt("IsTutor", 0) == 1;
@@ -703,9 +708,9 @@ public class GameController : MonoBehaviour
         if (isTimer)
         {
             timerG -= Time.deltaTime;
-            // Truncates for display: 45.7 shows "0:45", 7.3 shows "0:7".
+            // Truncates for display: 45.7 shows "0:45", 7.3 shows "0:07".
             int asd = (int)timerG;
-            textTimerGame.text = "0:" + asd.ToString();
+            textTimerGame.text = "0:" + asd.ToString("00");
         }
 
         if (timerG <= 0)

@@ -175,7 +175,7 @@ public class GameManager : MonoBehaviour
         if (!isTutor)
         {
             PlusMoneyWin.text = "+" + plusMoney.ToString();
-            TimeWin.text = "0:" + Time.ToString();
+            TimeWin.text = string.Format("{0}:{1}", (Time / 60).ToString("0"), (Time % 60).ToString("00"));
         }
         else
         {

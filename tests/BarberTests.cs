@@ -78,6 +78,11 @@ public class BarberTests
             Assert.True(GC.isTimer);
         }
 
+        // Seed 2's first pass matches the starting look, so a second pass rolls: one target picture stays.
+        UnityEngine.Random.InitState(2);
+        Player.Load("barber", "GameDifficulty=0");
+        Assert.Single(EngineHost.Objects, o => o.activeSelf && o.transform.parent?.parent == GC.FaceGUI);
+
         var tutor = Log(() => Load("IsTutor=1"));
         Assert.Contains("analytics: start level -1 mode 1", tutor);
         Assert.True(GameManager.Instance.popupTutor.activeSelf);

@@ -252,6 +252,7 @@ public class HospitalTests
     {
         Player.Load("hospital", "IsTutor=1", "CurrLevel=1");
         var wound = Wound(2);
+        var start = Obj("Instruments").transform.position;
         Open(wound);
         Player.Press("Instrument_Needle");
         Swipe(wound);
@@ -263,6 +264,9 @@ public class HospitalTests
         Assert.Equal(1, wound.GetProgress());
         Swipe(wound);
         Assert.Equal(2, wound.GetProgress());
+        // The second swipe began while the needle's tween held the instruments at the wound.
+        Player.Wait(3);
+        Assert.Equal(start, Obj("Instruments").transform.position);
     }
 
     [Fact]

@@ -33,7 +33,6 @@ namespace Example
             Loc("CurrentCharacterText", canvas, "%CURRENT_CHARACTER%");
 
             var panel = Kit.Obj("SkillsShopPanel", canvas).AddComponent<SkillsShopPanel>();
-            panel.pagesTotal = 3;
             panel.buttonPrev = Kit.Btn("ButtonPrev", panel.transform, panel.PrevPage).gameObject;
             panel.buttonNext = Kit.Btn("ButtonNext", panel.transform, panel.NextPage).gameObject;
             // The 4th slot waits for a 4th character: hidden in the scene.

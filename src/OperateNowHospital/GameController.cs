@@ -580,9 +580,9 @@ namespace OperateNowHospital
                                 return;
                             }
 
-                            // The return position is taken per swipe, so the instruments come back
-                            // to wherever the root was when the swipe began.
-                            var startPos = instrumentsRoot.position;
+                            // The instruments always come back to where they stood at Start, even
+                            // when an earlier swipe's tween still holds them at the wound.
+                            var startPos = instrumentsStartPos;
                             var pos = currentWound.GetPosition();
                             
                             // Special animation for some instruments

@@ -53,6 +53,9 @@ namespace DralaNia.DravaVan.SkillsShop
                     characterSlots[i].gameObject.SetActive(false);
                 }
             }
+            // Paging stops at the last character in GameBalance, so a hidden slot is never shown.
+            pagesTotal = Mathf.Min(pagesTotal, GameBalance.Instance.characters.Count);
+            pageIndex = Mathf.Clamp(pageIndex, 0, pagesTotal - 1);
             Show();
         }
 
@@ -60,6 +63,7 @@ namespace DralaNia.DravaVan.SkillsShop
         {
             buttonPrev.SetActive(pageIndex > 0);
             buttonNext.SetActive(pageIndex < pagesTotal - 1);
+            PlayerPrefs.SetInt(varPageIndex, pageIndex);
 
             for (int i = 0; i < pagesTotal; i++)
             {
