@@ -693,14 +693,9 @@ public class GameController : MonoBehaviour
 
     public bool IFWINStart()
     {
-        bool result = false;
-        if (indexBakActive == indexBakOver && indexMusrashesActive == indexMusrashesOver &&
+        return indexBakActive == indexBakOver && indexMusrashesActive == indexMusrashesOver &&
             indexBredsActive == indexBredsOver && colorBakActive == colorBakOver &&
-            colorMusrashesActive == colorMusrashesOver && colorBredsActive == colorBredsOver)
-        {
-            result = true;
-        }
-        return result;
+            colorMusrashesActive == colorMusrashesOver && colorBredsActive == colorBredsOver;
     }
 
     public void IFLOSE()
@@ -709,8 +704,7 @@ public class GameController : MonoBehaviour
         {
             timerG -= Time.deltaTime;
             // Truncates for display: 45.7 shows "0:45", 7.3 shows "0:07".
-            int asd = (int)timerG;
-            textTimerGame.text = "0:" + asd.ToString("00");
+            textTimerGame.text = "0:" + ((int)timerG).ToString("00");
         }
 
         if (timerG <= 0)

@@ -135,7 +135,7 @@ public class GameManager : MonoBehaviour
             // Without the remote config manager, StarCoin keeps its current value.
             if (Services.Remote.RemoteConfigManager.Instance != null)
             {
-                StarCoin = (int) RemoteParams.GetDelay(("StarCoin").ToString(),false);
+                StarCoin = (int) RemoteParams.GetDelay("StarCoin", false);
             }
             
             // Saves first, then reads back, so MONEY matches the stored value.

@@ -12,7 +12,7 @@ public class SetSceneFlag : MonoBehaviour
     /// Chooses which lifecycle call reports isGame to FyberManager; the other call leaves the flag
     /// untouched.
     /// </summary>
-    public SetSceneFlag.Event eventWindow;
+    public Event eventWindow;
 
     public bool isGame;
 

@@ -16,6 +16,6 @@ public class TestAdsScene : MonoBehaviour
 	{
 		// GetComponentInChildren also checks this object itself, so the first Text found here or
 		// below gets the value.
-		base.GetComponentInChildren<Text>().text = timeLeft.ToString();
+		GetComponentInChildren<Text>().text = timeLeft.ToString();
 	}
 }

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using OperateNowHospital;
 using GameCore;
 using GameCore.Shop;
 using System.Collections.Generic;
@@ -48,7 +47,7 @@ namespace OperateNowHospital
         Transform instrumentsRoot;
         Vector3 instrumentsStartPos;
 
-        [HeaderAttribute("Game options")]
+        [Header("Game options")]
         [SerializeField]
         float sessionTime = 60;
         [SerializeField]
@@ -183,8 +182,7 @@ namespace OperateNowHospital
             {
                 foreach (BodyPart part in System.Enum.GetValues(typeof(BodyPart)))
                 {
-                    var woundsForGenerate = new List<Wound>(
-    wounds.FindAll(x => subPartsByParts[x.bodySubPart] == part));
+                    var woundsForGenerate = wounds.FindAll(x => subPartsByParts[x.bodySubPart] == part);
 
                     // Picks up to the difficulty's count for each BodyPart, stopping early when
                     // that part runs out of candidates.
@@ -284,8 +282,7 @@ namespace OperateNowHospital
                 // point. If none is active, nothing happens.
                 if (currentSubPart == BodySubPart.None)
                 {
-                    var points = new List<WoundsPoint>(
-                        woundPoints.FindAll(x => x.isActive));
+                    var points = woundPoints.FindAll(x => x.isActive);
                     if (points.Count == 0)
                     {
                         return;

@@ -8,8 +8,7 @@ namespace Utils
         {
             // Needs a camera tagged MainCamera; the ray has no distance limit.
             Ray ray = Camera.main.ScreenPointToRay(touchPos);
-            RaycastHit hit;
-            return FindCollidedControl<T>(Physics.RaycastAll(ray, Mathf.Infinity), out hit);
+            return FindCollidedControl<T>(Physics.RaycastAll(ray, Mathf.Infinity), out _);
         }
 
         /// <summary>
@@ -44,7 +43,6 @@ namespace Utils
         {
             Ray ray = Camera.main.ScreenPointToRay(touchPos);
             RaycastHit[] hits = Physics.RaycastAll(ray, Mathf.Infinity);
-            float minimalDistance = Mathf.Infinity;
 
             // Return first occurence, assuming all raycast objects are at the same plane
             for (var i = 0; i < hits.Length; ++i)
