@@ -41,13 +41,13 @@ public class CamMove : MonoBehaviour
         }
         else
         {
-            int p = PointsPos.childCount - 1;
-            int g = 0;
-            for (; p >= 0;)
+            int childIndex = PointsPos.childCount - 1;
+            int pointIndex = 0;
+            while (childIndex >= 0)
             {
-                PointsMas[g] = PointsPos.GetChild(p);
-                p--;
-                g++;
+                PointsMas[pointIndex] = PointsPos.GetChild(childIndex);
+                childIndex--;
+                pointIndex++;
             }
         }
     }

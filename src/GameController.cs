@@ -650,7 +650,7 @@ public class GameController : MonoBehaviour
         colorBredsOver = indexC;
     }
 
-    private void GuIOFF()
+    private void GUIOFF()
     {
         foreach (var idxBak in BaksGUI)
         {

@@ -169,13 +169,13 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    private void printTextWin(int plusMoney, int Time)
+    private void printTextWin(int plusMoney, int seconds)
     {
         bool isTutor = PlayerPrefs.GetInt("IsTutor", 0) == 1;
         if (!isTutor)
         {
             PlusMoneyWin.text = "+" + plusMoney.ToString();
-            TimeWin.text = string.Format("{0}:{1}", (Time / 60).ToString("0"), (Time % 60).ToString("00"));
+            TimeWin.text = string.Format("{0}:{1}", (seconds / 60).ToString("0"), (seconds % 60).ToString("00"));
         }
         else
         {

@@ -12,21 +12,21 @@ namespace BuyAndWin
 
         public GameObject btn1; 
         public GameObject btn2;
-        private bool b;
+        private bool isMenuOpen;
         private void Update()
         {
             // Reset every frame so that closing the last open menu hides the buttons on the next
             // Update.
-            b = false;
+            isMenuOpen = false;
             foreach (GameObject s in menu)
             {
                 if (s != null)
                 {
-                    if (s.activeSelf) { b = true; }
+                    if (s.activeSelf) { isMenuOpen = true; }
                 }
             }
 
-            if (b == true)
+            if (isMenuOpen)
             {
                 if (btn1 != null)
                 {

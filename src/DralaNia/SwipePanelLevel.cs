@@ -23,9 +23,9 @@ namespace DralaNia
             tr = GetComponent<Transform>();
         }
 
-        public void SetActiveSwipe(bool b)
+        public void SetActiveSwipe(bool on)
         {
-            isOn = b;
+            isOn = on;
             if (isOn == false)
             {
                 return;

@@ -247,7 +247,7 @@ namespace OperateNowHospital
         {
             // Guidance runs only in the tutorial while a wound is being operated on. It leaves
             // enabled only the instrument button for the current step.
-            if(!isTutor || currentWound == null || !currentWound.IsHealed())
+            if(!isTutor || currentWound == null || !currentWound.IsHealing())
             {
                 return;
             }
@@ -504,7 +504,7 @@ namespace OperateNowHospital
             }
 
             if (currentState == OperationState.OnWound && currentInstrument != InstrumentType.None
-                && currentWound != null && currentWound.IsHealed())
+                && currentWound != null && currentWound.IsHealing())
             {
                 // mouse...
                 if (Input.GetMouseButtonDown(0))

@@ -42,7 +42,7 @@ namespace OperateNowHospital
         /// <summary>
         /// True while the wound is being operated on.
         /// </summary>
-        public bool IsHealed()
+        public bool IsHealing()
         {
             return state == WoundState.Healing;
         }
